@@ -1,5 +1,5 @@
 // The start: does the engine's part for scene 1 on a console. It runs frames until the screen settles, prints it,
-// then turns the next typed line into a press: a, b, c (the choices), back, and close, fake, menu on the back panel.
+// then turns the next typed line into a press: a, b, c (the choices), back, and close, fake, menu (the back panel's).
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,6 +19,7 @@ while (true)
         image = shown;
     });
     if (Application.OpenedURL != null) Console.WriteLine($"(opened in the browser: {Application.OpenedURL})");
+    Application.OpenedURL = null;
     Show(scene);
     if (SceneManager.Requested == 1)
     {
@@ -35,17 +36,16 @@ while (true)
     var command = Console.ReadLine()?.Trim();
     if (command == null) return;
     Console.WriteLine("> " + command);
-    var panel = scene.Logic.BackPanel.activeSelf;
     switch (command)
     {
-        case "a" when !panel: scene.Logic.Achoose(); break;
-        case "b" when !panel: scene.Logic.Bchoose(); break;
-        case "c" when !panel: scene.Logic.Cchoose(); break;
-        case "back" when !panel: scene.Logic.Back(); break;
-        case "close" when panel: scene.Back.Close(); break;
-        case "fake" when panel: scene.Back.Fake(); break;
-        case "menu" when panel: scene.Back.BackMainMenu(); break;
-        default: Console.WriteLine("(no such button on the screen now)"); break;
+        case "a": scene.Logic.Achoose(); break;
+        case "b": scene.Logic.Bchoose(); break;
+        case "c": scene.Logic.Cchoose(); break;
+        case "back": scene.Logic.Back(); break;
+        case "close": scene.Back.Close(); break;
+        case "fake": scene.Back.Fake(); break;
+        case "menu": scene.Back.BackMainMenu(); break;
+        default: Console.WriteLine("(commands: a, b, c, back, close, fake, menu)"); break;
     }
 }
 
