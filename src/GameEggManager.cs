@@ -61,9 +61,9 @@ public class GameEggManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Closes two frames before the last one, e.g. a 300-frame clip closes at frame 298;
-        // OnDisable then resumes audio and time.
-        if (video.frame >= (long)(video.frameCount -2))
+        // Once the clip is prepared (frameCount 0 before that), closes two frames before the last
+        // one, e.g. a 300-frame clip closes at frame 298; OnDisable then resumes audio and time.
+        if (video.frameCount > 0 && video.frame >= (long)(video.frameCount -2))
         {
             this.gameObject.SetActive(false);
         }

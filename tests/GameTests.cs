@@ -157,6 +157,9 @@ public class GameTests
         Assert.False(scene.Egg.ImageVideo.activeSelf);
 
         Frames(1);
+        Assert.True(scene.Logic.GameEgg.activeSelf);
+        Assert.False(scene.Egg.ImageVideo.activeSelf);
+        Frames(1);
         Assert.True(scene.Egg.ImageVideo.activeSelf);
         for (var i = 0; i < 20 && scene.Logic.GameEgg.activeSelf; i++) Frames(1);
         Assert.False(scene.Logic.GameEgg.activeSelf);

@@ -40,24 +40,27 @@ namespace UnityEngine.Video
         public ulong frameCount => 10;
     }
 
-    /// <summary>Frame 0 at Play and one more each frame, whatever the timeScale, until the clip's last frame.</summary>
+    /// <summary>Frame 0 at Play; the clip is prepared in the next frame (its frameCount is 0 until then), then one
+    /// more frame each frame, whatever the timeScale, until the clip's last frame.</summary>
     public class VideoPlayer : Behaviour
     {
         public VideoClip clip;
-        bool playing;
+        bool playing, prepared;
         public long frame { get; private set; }
-        public ulong frameCount => clip?.frameCount ?? 0;
+        public ulong frameCount => prepared ? clip?.frameCount ?? 0 : 0;
         public bool isPlaying => playing && clip != null;
 
         public void Play()
         {
             frame = 0;
             playing = true;
+            prepared = false;
         }
 
         internal override void Tick()
         {
-            if (isPlaying && ++frame == (long)frameCount - 1) playing = false;
+            if (!prepared) prepared = isPlaying;
+            else if (isPlaying && ++frame == (long)frameCount - 1) playing = false;
         }
 
         internal override bool Busy => isPlaying;
