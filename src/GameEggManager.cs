@@ -28,9 +28,9 @@ public class GameEggManager : MonoBehaviour
         NowVideo=Resources.Load<VideoClip>("GameEgg/"+LogicManager.LogicManagerIns.EggCode);
         video.clip = NowVideo;
         video.Play();
-        StartCoroutine(WaitVideoLoud());
+        StartCoroutine(WaitVideoLoad());
     }
-    IEnumerator WaitVideoLoud()
+    IEnumerator WaitVideoLoad()
     {
         // The video image stays hidden until a frame past 0 is reached, so a blank texture is
         // never shown.

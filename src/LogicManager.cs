@@ -69,7 +69,7 @@ public class LogicManager : MonoBehaviour
     /// Must run after CheckFX, because it reads the PlotNum that CheckFX has just moved. A Pnum
     /// outside the chosen array throws IndexOutOfRangeException.
     /// </summary>
-    public void LoudPlotText(PlotType plotType, int Pnum)
+    public void LoadPlotText(PlotType plotType, int Pnum)
     {
         switch (plotType)
         {
@@ -763,7 +763,7 @@ public class LogicManager : MonoBehaviour
         }
         else
         {
-            LoudChooseText(NowPlotinfo);
+            LoadChooseText(NowPlotinfo);
         }
     }
     /// <summary>
@@ -778,7 +778,7 @@ public class LogicManager : MonoBehaviour
         GameEgg.SetActive(true);
     }
     //输出选项内容
-    public void LoudChooseText(string[] ChooseText)
+    public void LoadChooseText(string[] ChooseText)
     {
         // Four slots, so index i lines up with choice i. Slot 0 is unused, and any choice the
         // point lacks stays null.
@@ -815,7 +815,7 @@ public class LogicManager : MonoBehaviour
 
     /// <summary>
     /// The guard rejects a press while typing, on an empty slot, or on a slot holding a single
-    /// space. CheckFX runs before LoudPlotText, so the PlotNum change and any rewrite of the arrays
+    /// space. CheckFX runs before LoadPlotText, so the PlotNum change and any rewrite of the arrays
     /// take effect on the point being loaded.
     /// </summary>
     public void Achoose()
@@ -824,7 +824,7 @@ public class LogicManager : MonoBehaviour
         {
             CheckFX(NowPlotinfo[1]);
             SoundFXManager.GetSoundFXManager.PlayeBtnFX();
-            LoudPlotText(PlotType.A, PlotNum);
+            LoadPlotText(PlotType.A, PlotNum);
         }
     }
     public void Bchoose()
@@ -834,7 +834,7 @@ public class LogicManager : MonoBehaviour
             // Index 2 matches choice B in the split story point.
             CheckFX(NowPlotinfo[2]);
             SoundFXManager.GetSoundFXManager.PlayeBtnFX();
-            LoudPlotText(PlotType.B, PlotNum);
+            LoadPlotText(PlotType.B, PlotNum);
         }
     }
     public void Cchoose()
@@ -845,7 +845,7 @@ public class LogicManager : MonoBehaviour
             // here.
             CheckFX(NowPlotinfo[3]);
             SoundFXManager.GetSoundFXManager.PlayeBtnFX();
-            LoudPlotText(PlotType.C, PlotNum);
+            LoadPlotText(PlotType.C, PlotNum);
         }
     }
     /// <summary>
