@@ -87,11 +87,10 @@ public class BackMenu : MonoBehaviour
             if (FakeNum == 1500) { BackText.text = "小伙子你是真的闲\n求求你别按了~~~"; }
             if (FakeNum == 2000) { BackText.text = ".......\n我从未见过如此厚颜无耻之人"; }
             if (FakeNum == 5000) { BackText.text = "行了行啦你赢了！！！\n再按一次\n整盘游戏都算你赢好不好？？\n之后咱们就别按了"; }
-            // Only reachable after 5001 presses; it loads scene 0 the same way BackMainMenu does.
+            // Only reachable after 5001 presses; it returns to the main menu through BackMainMenu.
             if (FakeNum == 5001)
             {
-                Time.timeScale = 1;
-                SceneManager.LoadSceneAsync(0);
+                BackMainMenu();
             }
         }
         // Incremented after the text is chosen, so FakeNum equals presses made before this one.
